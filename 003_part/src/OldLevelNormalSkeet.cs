@@ -81,7 +81,7 @@ public class OldLevelNormalSkeet : MonoBehaviour {
 	
 	public int getCurrentLevel() {
 		// Reads the saved level from the profile, defaulting to 0, not the currentLevel field.
-		return Blurst.instance.profile.GetInt("savedLevel", 0); 
+		return Evvivan.instance.profile.GetInt("savedLevel", 0); 
 	}
 	
 	public void IncrementLevel()
@@ -90,13 +90,13 @@ public class OldLevelNormalSkeet : MonoBehaviour {
 	    currentLevel = getCurrentLevel();
 		currentLevel++;
 
-		Blurst.instance.profile.SetInt("savedLevel", currentLevel);
+		Evvivan.instance.profile.SetInt("savedLevel", currentLevel);
 		
-		int totalPiesThrown = Blurst.instance.profile.GetInt("totalPies", 0);
+		int totalPiesThrown = Evvivan.instance.profile.GetInt("totalPies", 0);
 		totalPiesThrown += OldScoreManager.instance.getPiesFired();
-		Blurst.instance.profile.SetInt("totalPies", totalPiesThrown);
+		Evvivan.instance.profile.SetInt("totalPies", totalPiesThrown);
 		// Both profile values are set before SaveProfile writes them.
-		Blurst.instance.SaveProfile();
+		Evvivan.instance.SaveProfile();
 	}
 	
 	void OnLevelWasLoaded() {
