@@ -28,10 +28,13 @@ public class OldCameraBlur : MonoBehaviour
 	
 	public void TurnOff()
 	{
+		StopCoroutine("TurnOnSequence");
+		blurScript.enabled = false;
 	}
 	
 	public void TurnOn()
 	{
+		StartCoroutine("TurnOnSequence");
 	}
 	
 	/// <summary>

@@ -48,10 +48,10 @@ public class OldLevelNormalSkeet : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Uses the in-memory currentLevel, not the saved one, to pick the table row.
+	/// Picks the table row by the saved level, as the level number shown and Continue do.
 	/// </summary>
 	public void startLevel() {
-		newLevel = OldLevelManager.instance.getLevelInfo(currentLevel);
+		newLevel = OldLevelManager.instance.getLevelInfo(getCurrentLevel());
 		OldScoreManager.instance.newLevel(newLevel.pointsNeeded, newLevel.pies);
 		OldUpdateGUI updateGui = FindObjectOfType(typeof(OldUpdateGUI)) as OldUpdateGUI;
 		updateGui.setupLevel(newLevel);
@@ -72,9 +72,9 @@ public class OldLevelNormalSkeet : MonoBehaviour {
 			bottomParent.SendMessage("Fly", true);
 		}
 		
-		// Space advances only once no points remain; this step does not save progress.
+		// Space advances only once no points remain, saving the step as Next does.
 		if(Input.GetKeyDown ("space") && OldScoreManager.instance.getPointsRemaining() == 0) {
-			currentLevel++;
+			IncrementLevel();
 			OldGame.LoadLevel(GameLevel.Game);
 		}
 	}
