@@ -38,11 +38,56 @@ public class Play : IDisposable
 		Engine.Run(0.04f);
 	}
 
-	/// <summary>Signs the player in through the sign-in screen, then loads a level.</summary>
-	public void Start(GameLevel level)
+	/// <summary>Loads the first level, signs the player in with a saved level, then loads a level.</summary>
+	public void Start(GameLevel level, int savedLevel = 0)
 	{
+		Load(GameLevel.Loading);
+		Load(GameLevel.Login);
+		Profile.SetInt("savedLevel", savedLevel);
+		Load(level);
+	}
+
+	/// <summary>A new start with the saved profiles kept.</summary>
+	public void Restart(GameLevel level)
+	{
+		Engine.Reset();
+		EvvivanLogin.forceLogout = true;
+		Load(GameLevel.Loading);
 		Load(GameLevel.Login);
 		Load(level);
+	}
+
+	/// <summary>Presses the level's Start button and runs until firing is on.</summary>
+	public void StartRound()
+	{
+		ClickOn("Button - Start");
+		Engine.Run(0.04f);
+	}
+
+	public static EvvivanProfile Profile { get { return Evvivan.instance.profile; } }
+
+	public static T Find<T>() where T : UnityEngine.Object
+	{
+		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+	}
+
+	public static int Count<T>() where T : UnityEngine.Object
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Length;
+	}
+
+	public static string Text(string name)
+	{
+		return ((GUIText)GameObject.Find(name).GetComponent(typeof(GUIText))).text;
+	}
+
+	/// <summary>Clicks the middle of a GUITexture, then runs the frame that a loaded level starts in.</summary>
+	public static void ClickOn(string name)
+	{
+		GUITexture picture = GameObject.Find(name).guiTexture;
+		Vector3 p = picture.transform.position;
+		Engine.Click(p.x * Screen.width + picture.pixelInset.x + picture.pixelInset.width / 2, p.y * Screen.height + picture.pixelInset.y + picture.pixelInset.height / 2);
+		Engine.Run(0.02f);
 	}
 
 	public void Dispose()
