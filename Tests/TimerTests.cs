@@ -5,6 +5,16 @@ using Xunit;
 public class TimerTests
 {
 	[Fact]
+	public void TheTimerCountsWallClockSecondsFromItsLastReset()
+	{
+		OldTimer timer = new OldTimer();
+		Thread.Sleep(60);
+		Assert.InRange(timer.ElapsedSeconds(), 0.05f, 5);
+		timer.Reset();
+		Assert.InRange(timer.ElapsedSeconds(), 0, 0.05f);
+	}
+
+	[Fact]
 	public void Md5SumGivesTheLowercaseHexDigest()
 	{
 		OldSceneGame scene = (OldSceneGame)new GameObject("Game").AddComponent(typeof(OldSceneGame));
