@@ -57,10 +57,7 @@ public class EffectsTests : Play
 	[Fact]
 	public void ThePieCameraStopsOnlyWhenItsOwnPieHits()
 	{
-		Start(GameLevel.Game, 3);
-		StartRound();
-		Engine.Click(512, 400);
-		Engine.Run(0.04f);
+		ThrowTheOnlyPie();
 		OldPieCamera follow = (OldPieCamera)Camera.main.GetComponent(typeof(OldPieCamera));
 		Vector3 start = Camera.main.transform.position;
 		Camera.main.BroadcastMessage("PieHit", Make<OldDeliciousPie>("other pie"), SendMessageOptions.DontRequireReceiver);

@@ -64,10 +64,7 @@ public class LevelTests : Play
 	[Fact]
 	public void TheLastPieIsFollowedAndRunningOutShowsTheMessageAndTheResetButton()
 	{
-		Start(GameLevel.Game, 3);
-		StartRound();
-		Engine.Click(512, 400);
-		Engine.Run(0.02f);
+		ThrowTheOnlyPie();
 		Assert.NotNull(Camera.main.GetComponent(typeof(OldPieCamera)));
 		Assert.Equal(0.4f, Time.timeScale);
 		Assert.True(GameObject.Find("GUI - No Pies").guiTexture.enabled);
@@ -124,9 +121,7 @@ public class LevelTests : Play
 	[Fact]
 	public void ResetClearsTheBoardWithTheBlurThenReloadsTheLevel()
 	{
-		Start(GameLevel.Game, 3);
-		StartRound();
-		Engine.Click(512, 400);
+		ThrowTheOnlyPie();
 		Engine.Run(3);
 		BlurEffect blur = Find<BlurEffect>();
 		ClickOn("Button - Reset Level");

@@ -64,6 +64,15 @@ public class Play : IDisposable
 		Engine.Run(0.04f);
 	}
 
+	/// <summary>Level 4 has one pie: starts it and throws that pie.</summary>
+	public void ThrowTheOnlyPie()
+	{
+		Start(GameLevel.Game, 3);
+		StartRound();
+		Engine.Click(512, 400);
+		Engine.Run(0.04f);
+	}
+
 	public static EvvivanProfile Profile { get { return Evvivan.instance.profile; } }
 
 	public static T Find<T>() where T : UnityEngine.Object
