@@ -72,6 +72,7 @@ public class LevelTests : Play
 		Assert.Equal(1, Count<OldDeliciousPie>());
 		Engine.Run(3);
 		Assert.Equal(0.3f, GameObject.Find("Button - Reset Level").transform.position.y, 2);
+		Assert.DoesNotContain("Exception", Output);
 	}
 
 	void WinLevelOne()
