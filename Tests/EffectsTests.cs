@@ -74,7 +74,7 @@ public class EffectsTests : Play
 	public void TheBillboardTurnsWithTheCamera()
 	{
 		Camera camera = MainCamera();
-		camera.transform.rotation = Quaternion.AngleAxis(30, Vector3.up);
+		camera.transform.LookAt(new Vector3(1, 1, 2));
 		OldCameraFacingBillboard board = Make<OldCameraFacingBillboard>("board");
 		Engine.Run(0.02f);
 		Assert.Equal(0, Vector3.Distance(camera.transform.forward, board.transform.forward), 3);

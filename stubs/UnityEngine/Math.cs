@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
@@ -56,13 +55,6 @@ namespace UnityEngine
 		}
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-
-		public static Quaternion AngleAxis(float degrees, Vector3 axis)
-		{
-			float half = degrees * Mathf.Deg2Rad / 2;
-			Vector3 a = axis.normalized * (float)Math.Sin(half);
-			return new Quaternion(a.x, a.y, a.z, (float)Math.Cos(half));
-		}
 
 		/// <summary>The rotation whose forward (z) is along forward and whose up leans to up.</summary>
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
