@@ -137,4 +137,20 @@ public class FlowTests : Play
 		Engine.Run(0.5f);
 		Assert.Contains("audio: song2.ogg", Output);
 	}
+
+	[Fact]
+	public void MusicSkipsASongThatNoDownloadFillsAndLoopsOn()
+	{
+		GameObject music = new GameObject("Music");
+		Engine.Prefab(music);
+		music.AddComponent(typeof(AudioSource));
+		OldMusicPlayer player = (OldMusicPlayer)music.AddComponent(typeof(OldMusicPlayer));
+		player.songs = new string[] { "song1.ogg", "song2.ogg", "song3.ogg", "song4.ogg" };
+		player.loaderBackground = (GUITexture)new GameObject("Loader").AddComponent(typeof(GUITexture));
+		player.loaderText = (GUIText)new GameObject("Loader Text").AddComponent(typeof(GUIText));
+		UnityEngine.Object.Instantiate(music);
+		Engine.Run(61);
+		Assert.DoesNotContain("Error", Output);
+		Assert.Equal(2, Output.Split("audio: song1.ogg").Length - 1);
+	}
 }

@@ -55,14 +55,22 @@ public class OldMusicPlayer : MonoBehaviour
 
         while (true)
         {
-            // Loops forever over the clips; slots still null because their download has not
-            // finished will fail on clip.length.
+            // Loops forever over the clips, skipping slots still null because their download has
+            // not finished.
             foreach (AudioClip clip in clips)
             {
+                if (clip == null)
+                {
+                    yield return null;
+                    continue;
+                }
                 audio.clip = clip;
                 audio.Play();
 
-                yield return new WaitForSeconds(clip.length);
+                // The song plays in real time, so the wait ignores a lowered game time scale.
+                float songEnd = Time.realtimeSinceStartup + clip.length;
+                while (Time.realtimeSinceStartup < songEnd)
+                    yield return null;
             }
         }
 
