@@ -16,7 +16,7 @@ public class OldFadeOut : MonoBehaviour {
 		// Replaces the material colour with white at the current alpha.
 		Color t = new Color(1, 1, 1, alpha);
 		renderer.material.color = t;
-		if(alpha < 0){
+		if(alpha < 0.01f){
 			Destroy(this);
 		}
 	}

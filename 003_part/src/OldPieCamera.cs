@@ -43,7 +43,8 @@ public class OldPieCamera : MonoBehaviour {
 	        yield return null;
 	    }
 	    OldScoreManager.instance.cameraEffect = false;
-	    // Removes only this component; the camera stays where it stopped.
+	    // Removes this component and its aim helper; the camera stays where it stopped.
+	    Destroy(followWidget);
 	    Destroy(this);
 	}
 }

@@ -19,7 +19,7 @@ public class OldRandomTwitch : MonoBehaviour
 	void Twitch()
 	{
         // apply it
-        rigidbody.AddTorque(Random.onUnitSphere * twitchForceMax);
+        rigidbody.AddTorque(Random.onUnitSphere * Random.Range(twitchForceMin, twitchForceMax));
     
         // set up the next twitch
         Invoke("Twitch", Random.Range(timeMinimum, timeMaximum));
