@@ -236,6 +236,8 @@ public class PhysicsManager : MonoBehaviour {
 		foreach(DictionaryEntry entry in PhysicsTypes) {
 			s += "\n" + entry.Key + ": [";
 			foreach(Collider col in (IEnumerable)entry.Value) {
+				// Skips colliders that were destroyed without being unregistered.
+				if(!col)					continue;
 				s += col.name + ", ";
 			}
 			s += "]";
