@@ -20,7 +20,7 @@ public class OldPieCamera : MonoBehaviour {
 	void LateUpdate () {
 	    // Aims two units ahead along the flight direction and half a unit up, so the camera leads
 	    // the pie.
-	    followWidget.transform.position = pieToFollow.transform.position + (Vector3)pieToFollow.rigidbody.velocity.normalized * 2 + Vector3.up * 0.5f;
+	    followWidget.transform.position = pieToFollow.transform.position + pieToFollow.rigidbody.velocity.normalized * 2 + Vector3.up * 0.5f;
         followWidget.transform.LookAt(pieToFollow.transform.position + pieToFollow.rigidbody.velocity);
         
         // Frame-rate-scaled lerp; a lower damping makes the camera lag more.

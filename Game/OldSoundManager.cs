@@ -55,11 +55,11 @@ public class OldSoundManager : MonoBehaviour
 	{
 	    // The int version of Random.Range excludes the max, so the index always falls inside the
 	    // array; an empty array throws.
-	    return soundsLaunch[(int)(Random.Range(0, soundsLaunch.Length))];
+	    return soundsLaunch[Random.Range(0, soundsLaunch.Length)];
 	}
 	
 	public AudioClip getHitSound()
 	{
-	    return soundsHit[(int)(Random.Range(0, soundsHit.Length))];
+	    return soundsHit[Random.Range(0, soundsHit.Length)];
 	}
 }
