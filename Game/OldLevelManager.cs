@@ -126,7 +126,6 @@ public class OldLevelManager : MonoBehaviour {
 	/// The index must be 0 to 47; any other value throws from the ArrayList.
 	/// </summary>
 	public LevelData getLevelInfo(int index) {
-		LevelData t = levelInfo[index] as LevelData;
-		return t;
+		return levelInfo[index] as LevelData;
 	}
 }

@@ -13,8 +13,7 @@ public class SceneLogos : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds(1.5f);
 
 		{
-			float i = 0;
-			i = 0.5f;
+			float i = 0.5f;
 			// Alpha starts at 0.5 and drops 0.8 per second, so the fade takes about 0.625 seconds.
 			while ( i > 0 )
 			{
@@ -31,8 +30,7 @@ public class SceneLogos : UnityEngine.MonoBehaviour
 			yield return new UnityEngine.WaitForSeconds(1.5f);
 
 			{
-				float j = 0;
-				j = 0.5f;
+				float j = 0.5f;
 				while ( j > 0 )
 				{
 					j -= UnityEngine.Time.deltaTime * 0.8f;
