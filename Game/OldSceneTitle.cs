@@ -16,10 +16,10 @@ public class OldSceneTitle : MonoBehaviour
 
     IEnumerator Start ()
     {
-        // Buttons are moved off screen until level 4 has streamed in, so no one can start the game
-        // early.
+        // Buttons are moved off screen until the game level has streamed in, so no one can start
+        // the game early.
         hideButtons.position = new Vector3(0, -100, 0);
-        while(!Application.CanStreamedLevelBeLoaded(4))
+        while(!Application.CanStreamedLevelBeLoaded((int)GameLevel.Game))
             yield return new WaitForSeconds(0.1f);
         
         loaded = true;
@@ -60,7 +60,7 @@ public class OldSceneTitle : MonoBehaviour
         {
             var rect = new Rect(450, 725, 200, 25);
             // Progress is 0 to 1, so it is shown times 100 as a percent.
-            GUI.Label(rect, string.Format("Loading... {0:0.00}%", Application.GetStreamProgressForLevel(4) * 100f));
+            GUI.Label(rect, string.Format("Loading... {0:0.00}%", Application.GetStreamProgressForLevel((int)GameLevel.Game) * 100f));
         }
 
         var name = new Rect(0, 700, 200, 25);
