@@ -61,9 +61,9 @@ public class OldRagdollController : MonoBehaviour {
             start.rigidbody.AddForce(randomDir * throwForce);
         }
 
-        foreach(Transform transform in start)
+        foreach(Transform child in start)
         {
-            InitializePiece(transform);
+            InitializePiece(child);
         }
     }
 

@@ -132,11 +132,11 @@ public class OldRagdollSpawn : MonoBehaviour
         for(int i = 0; i < count; i++)
         {
             // move a bit and add some randomness to the ragdoll spawn point
-            Vector3 textLocation = spawnPosition.position;
-            textLocation.x += Random.Range(-3.0f, 3.0f);
+            Vector3 spawnLocation = spawnPosition.position;
+            spawnLocation.x += Random.Range(-3.0f, 3.0f);
             
             //add a new ragdoll by Instantiating it
-            Transform clown = Instantiate(newObject, textLocation, spawnPosition.rotation) as Transform;
+            Transform clown = Instantiate(newObject, spawnLocation, spawnPosition.rotation) as Transform;
             // Ignoring runs over the whole clown hierarchy since each ragdoll part has its own
             // rigidbody.
             SetupRagdollIgnore(clown);
