@@ -1,13 +1,12 @@
 using System;
+using UnityEngine;
 
 [Serializable]
-public class OldSimpleRotate : UnityEngine.MonoBehaviour
+public class OldSimpleRotate : MonoBehaviour
 {
 	public void Update()
 	{
 		// Orbits the origin on a radius-10 circle in the XZ plane, one loop per 2π seconds.
-		UnityEngine.Vector3 position = new UnityEngine.Vector3(UnityEngine.Mathf.Sin(UnityEngine.Time.time) * 10, 0, UnityEngine.Mathf.Cos(UnityEngine.Time.time) * 10);
-		transform.position = position;
-		return;
+		transform.position = new Vector3(Mathf.Sin(Time.time) * 10, 0, Mathf.Cos(Time.time) * 10);
 	}
 }

@@ -1,24 +1,25 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 [Serializable]
-[UnityEngine.AddComponentMenu("Scenes/Pregame Logos")]
-public class SceneLogos : UnityEngine.MonoBehaviour
+[AddComponentMenu("Scenes/Pregame Logos")]
+public class SceneLogos : MonoBehaviour
 {
-	public UnityEngine.GUITexture logoPartner;
-	public UnityEngine.GUITexture logoFlashbang;
-	public System.Collections.IEnumerator Start()
+	public GUITexture logoPartner;
+	public GUITexture logoFlashbang;
+	public IEnumerator Start()
 	{
-		yield return new UnityEngine.WaitForSeconds(1.5f);
+		yield return new WaitForSeconds(1.5f);
 
 		{
 			float i = 0.5f;
 			// Alpha starts at 0.5 and drops 0.8 per second, so the fade takes about 0.625 seconds.
 			while ( i > 0 )
 			{
-				i -= UnityEngine.Time.deltaTime * 0.8f;
-				UnityEngine.Color partnerColor = logoPartner.color;
+				i -= Time.deltaTime * 0.8f;
+				Color partnerColor = logoPartner.color;
 				partnerColor.a = i;
 				logoPartner.color = partnerColor;
 				yield return null;
@@ -27,14 +28,14 @@ public class SceneLogos : UnityEngine.MonoBehaviour
 
 		if ( fadeFlashbangLogo )
 		{
-			yield return new UnityEngine.WaitForSeconds(1.5f);
+			yield return new WaitForSeconds(1.5f);
 
 			{
 				float j = 0.5f;
 				while ( j > 0 )
 				{
-					j -= UnityEngine.Time.deltaTime * 0.8f;
-					UnityEngine.Color flashbangColor = logoFlashbang.color;
+					j -= Time.deltaTime * 0.8f;
+					Color flashbangColor = logoFlashbang.color;
 					flashbangColor.a = j;
 					logoFlashbang.color = flashbangColor;
 					yield return null;
@@ -43,7 +44,7 @@ public class SceneLogos : UnityEngine.MonoBehaviour
 
 			logoFlashbang.enabled = false;
 		}
-		yield return new UnityEngine.WaitForSeconds(1);
+		yield return new WaitForSeconds(1);
 		// Only web builds for this target check the host; other builds go straight to login.
 		if ( Evvivan.instance.isWebPlayer && Global.use.build == EnumBuildTarget.Shutoku )
 		{
@@ -52,7 +53,7 @@ public class SceneLogos : UnityEngine.MonoBehaviour
 			// address.
 			foreach ( string url in validUrls )
 			{
-				if ( UnityEngine.Application.absoluteURL.Contains(url) )
+				if ( Application.absoluteURL.Contains(url) )
 				{
 					foundcorrecturl = true;
 				}
@@ -64,7 +65,6 @@ public class SceneLogos : UnityEngine.MonoBehaviour
 			}
 		}
 		Global.instance.FlowLogin(false);
-		yield break;
 	}
 
 	public bool fadeFlashbangLogo = false;
@@ -77,16 +77,14 @@ public class SceneLogos : UnityEngine.MonoBehaviour
 				GUIHardware();
 				break;
 		}
-		return;
 	}
 
 	public void GUIHardware()
 	{
-		UnityEngine.GUILayout.BeginArea(Helpers.RectCentered(250, 150), "System Requirements Not Met", "window");
-		UnityEngine.GUILayout.Label("Unfortunately, your computer isn't fast enough to play Jetpack Brontosaurus.  Why not try one of our other games?");
-		UnityEngine.GUILayout.Label("Specifically, your video card does not support pixel/fragment shaders.");
-		UnityEngine.GUILayout.EndArea();
-		return;
+		GUILayout.BeginArea(Helpers.RectCentered(250, 150), "System Requirements Not Met", "window");
+		GUILayout.Label("Unfortunately, your computer isn't fast enough to play Jetpack Brontosaurus.  Why not try one of our other games?");
+		GUILayout.Label("Specifically, your video card does not support pixel/fragment shaders.");
+		GUILayout.EndArea();
 	}
 
 	public int show = 0;
